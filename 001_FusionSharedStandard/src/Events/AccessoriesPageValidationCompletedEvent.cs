@@ -1,0 +1,12 @@
+namespace Fusion.Shared.Standard.Events
+{
+    /// <summary>
+    /// Message with no data; its type alone carries the signal.
+    /// </summary>
+    public class AccessoriesPageValidationCompletedEvent
+    {
+        public AccessoriesPageValidationCompletedEvent()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Fusion.Shared.Standard.Events
+{
+    /// <summary>
+    /// Carries whether a popup is currently shown.
+    /// </summary>
+    public class PopupShowingEvent
+    {
+        public bool IsShowing { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Fusion.Shared.Standard.Events
+{
+  /// <summary>
+  /// Message with no data; its type alone carries the signal.
+  /// </summary>
+  public class ScreenSuspendEvent
+        {
+            public ScreenSuspendEvent() { }
+        }
+}
