@@ -1,4 +1,3 @@
-using Fusion.Shared.Standard.Constants;
 using Fusion.Shared.Standard.LogManager;
 using Fusion.Shared.Standard.Utilities;
 using System;
@@ -44,7 +43,7 @@ namespace Fusion.Standard.Utilities
         /// The trailing separator is needed because GetXmlContent joins the folder, type and ".xml"
         /// by plain concatenation.
         /// </summary>
-        private const string SIMULATORFOLDER = "Simulator\\";
+        private static readonly string SIMULATORFOLDER = "Simulator" + System.IO.Path.DirectorySeparatorChar;
         private string className = typeof(SimulatorDataHelper).Name;
         private const string SignatureElementName = "Signature";
         private readonly ISerilogManager serilogManager;
@@ -191,7 +190,7 @@ namespace Fusion.Standard.Utilities
 
                 // The public key comes from a certificate shipped in the app package, so tampering
                 // with local storage cannot replace it.
-                RSA rsa = new X509Certificate2(Package.Current.InstalledLocation.Path + "\\Certificate\\mdcfg.cer").GetRSAPublicKey();
+                RSA rsa = new X509Certificate2(System.IO.Path.Combine(Package.Current.InstalledLocation.Path, "Certificate", "mdcfg.cer")).GetRSAPublicKey();
 
                 // The verified bytes are the trimmed UTF-8 OuterXml of the document after the
                 // declaration and Signature element are removed. Any change in whitespace or

@@ -56,7 +56,7 @@ namespace Fusion.Standard.Utilities
 
             // The path is built separately from SimulatorDataHelper, so both must stay in step
             // with "Simulator\Software.xml".
-            string filePath = Path.Combine(this.windowsStorageUtility.LocalFolderPath, "Simulator\\Software.xml");
+            string filePath = Path.Combine(this.windowsStorageUtility.LocalFolderPath, "Simulator", "Software.xml");
 
             if (File.Exists(filePath))
             {
@@ -138,7 +138,7 @@ namespace Fusion.Standard.Utilities
         {
             Dictionary<string, string> dicSoftwareCurInstalled = new Dictionary<string, string>();
 
-            string filePath = Path.Combine(this.windowsStorageUtility.LocalFolderPath, "Simulator\\Software.xml");
+            string filePath = Path.Combine(this.windowsStorageUtility.LocalFolderPath, "Simulator", "Software.xml");
 
             if (File.Exists(filePath))
             {

@@ -502,7 +502,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
         {
             // This relative path must match the "Data" folder and "pladata.dat" file used by
             // CreatePlatinumBufferDataAsync, ReadBufferedContentAsync and DeleteBufferedFile.
-            return File.Exists(Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, @"Data\pladata.dat"));
+            return File.Exists(Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, Path.Combine("Data", "pladata.dat")));
         }
 
         /// <summary>
@@ -516,7 +516,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
             {
                 // The file can still vanish between the existence check and this call. In that
                 // case the exception reaches the caller.
-                var pladataFile = await ApplicationData.Current.LocalFolder.GetFileAsync(@"Data\pladata.dat");
+                var pladataFile = await ApplicationData.Current.LocalFolder.GetFileAsync(Path.Combine("Data", "pladata.dat"));
                 textContents = await FileIO.ReadTextAsync(pladataFile);
             }
 
@@ -560,7 +560,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
                 // File.Delete does not throw when the file is already missing. It does throw
                 // DirectoryNotFoundException when the Data folder is missing, and that case
                 // returns false.
-                File.Delete(Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, @"Data\pladata.dat"));
+                File.Delete(Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, Path.Combine("Data", "pladata.dat")));
                 status = true;
             }
             catch (ArgumentNullException ex)

@@ -122,10 +122,9 @@ namespace Fusion.Shared.Standard.Utilities
                 }
                 return firstName;
             }
-            // The value is written to the NonWMI container. The firstName field is not assigned
-            // here, so the getter returns whatever it last cached, if it cached anything.
             set
             {
+                firstName = value;
                 SetValuesToSettings("FN", value, windowsStorageUtility.NonWMIContainer);
             }
         }
@@ -287,9 +286,9 @@ namespace Fusion.Shared.Standard.Utilities
                 }
                 return lob;
             }
-            // Only the container is written here. The lob field keeps any value it already cached.
             set
             {
+                lob = value;
                 SetValuesToSettings("LOB", value, windowsStorageUtility.UwpContainer);
             }
         }
@@ -646,7 +645,8 @@ namespace Fusion.Shared.Standard.Utilities
                     // the nullable field always has a value.
                     string otpKey = "OTP_" + Package.Current.Id.Version.Major + "." + Package.Current.Id.Version.Minor + "." +
                              Package.Current.Id.Version.Build + "." + Package.Current.Id.Version.Revision;
-                    isOTPSent = bool.TryParse(GetValuesFromSettings(otpKey), out bool otpSent);
+                    bool.TryParse(GetValuesFromSettings(otpKey), out bool otpSent);
+                    isOTPSent = otpSent;
                 }
 
                 if (!isOTPSent.HasValue)
@@ -661,7 +661,7 @@ namespace Fusion.Shared.Standard.Utilities
                 isOTPSent = value;
                 string key = "OTP_" + Package.Current.Id.Version.Major + "." + Package.Current.Id.Version.Minor + "." +
                          Package.Current.Id.Version.Build + "." + Package.Current.Id.Version.Revision;
-                SetValuesToSettings(key, "True");
+                SetValuesToSettings(key, value.ToString());
             }
         }
 

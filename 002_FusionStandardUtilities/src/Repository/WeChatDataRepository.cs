@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using Windows.Services.Store;
-using Windows.System.UserProfile;
 
 namespace Fusion.Standard.Utilities.Repository
 {
