@@ -308,7 +308,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
         {
             var isCreated = false;
             // Writes nothing when the list is empty. Any existing file is then left as it was.
-            await this.CreateAppLocalFolder("Data", "pladata.dat", this.platinumBufferedEventsList);
+            isCreated = await this.CreateAppLocalFolder("Data", "pladata.dat", this.platinumBufferedEventsList);
             return isCreated;
         }
 
@@ -406,9 +406,8 @@ namespace Fusion.Shared.Standard.TelemetryManager
                 // When disabled, nothing is sent or buffered and the method returns false.
                 if (!this.IsPLADisabled)
                 {
-                    // While a buffer file exists, the new event goes out together with the stored
-                    // events. On that path the return value stays false even if every send
-                    // succeeds.
+                    // While a buffer file exists, the new event goes out after the stored events,
+                    // and the outcome of the last send, the new event's, is returned.
                     if (this.IsFileExists())
                     {
 
@@ -422,7 +421,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
                             this.platinumBufferedEventsList.Add(eventDetail);
 
                             //Send the Events
-                            await this.SendBufferedEvents(this.platinumBufferedEventsList);
+                            isBuffered = await this.SendBufferedEvents(this.platinumBufferedEventsList);
                         }
                     
                     }
@@ -543,6 +542,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
                 // content with the current list.
                 var myFile = await myFolder.CreateFileAsync(fileName, CreationCollisionOption.OpenIfExists);
                 await FileIO.WriteTextAsync(myFile, JsonConvert.SerializeObject(fileContents));
+                created = true;
             }
 
             return created;

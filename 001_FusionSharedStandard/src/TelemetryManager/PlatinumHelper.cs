@@ -597,7 +597,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
 
         /// <summary>
         /// Every value is parsed as DeviceProfile JSON, so a value that is not JSON throws. Empty
-        /// fields are filled from the current device. Manufacturer is not among the filled fields.
+        /// fields are filled from the current device.
         /// </summary>
         private Dictionary<string, string> ResolveHeaderNulls(DeviceProfile deviceProfileObj, Dictionary<string, string> requestHeaderJsonDetails)
         {
@@ -613,6 +613,10 @@ namespace Fusion.Shared.Standard.TelemetryManager
                 if (string.IsNullOrEmpty(currentEventDeviceHeader.ServiceTag))
                 {
                     currentEventDeviceHeader.ServiceTag = deviceProfileObj.ServiceTag;
+                }
+                if (string.IsNullOrEmpty(currentEventDeviceHeader.Manufacturer))
+                {
+                    currentEventDeviceHeader.Manufacturer = deviceProfileObj.Manufacturer;
                 }
                 if (string.IsNullOrEmpty(currentEventDeviceHeader.Model))
                 {
