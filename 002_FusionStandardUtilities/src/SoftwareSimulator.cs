@@ -192,9 +192,9 @@ namespace Fusion.Standard.Utilities
                 }
                 else
                 {
-                    // Unlike the PreInstalled path, a file that fails verification is not deleted
-                    // here.
                     this.log.Info(this.className, "Software - Simulator XML is tampered / Invalid File.");
+
+                    File.Delete(filePath);
 
                     return null;
                 }
