@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using Fusion.Example;
 using Fusion.Shared.Standard.Contracts;
 using Fusion.Shared.Standard.LogManager;
 using Fusion.Shared.Standard.TelemetryManager;

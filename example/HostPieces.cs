@@ -1,7 +1,7 @@
 using Fusion.Shared.Standard.Contracts;
 using Fusion.Shared.Standard.Utilities;
 
-namespace Fusion.Tests
+namespace Fusion.Example
 {
     /// <summary>
     /// The device profile the host app hands in, read from the local settings.
