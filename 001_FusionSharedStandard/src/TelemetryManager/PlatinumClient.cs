@@ -501,7 +501,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
         {
             // This relative path must match the "Data" folder and "pladata.dat" file used by
             // CreatePlatinumBufferDataAsync, ReadBufferedContentAsync and DeleteBufferedFile.
-            return File.Exists(Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, Path.Combine("Data", "pladata.dat")));
+            return File.Exists(Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, "Data", "pladata.dat"));
         }
 
         /// <summary>
@@ -560,7 +560,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
                 // File.Delete does not throw when the file is already missing. It does throw
                 // DirectoryNotFoundException when the Data folder is missing, and that case
                 // returns false.
-                File.Delete(Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, Path.Combine("Data", "pladata.dat")));
+                File.Delete(Path.Combine(Windows.Storage.ApplicationData.Current.LocalFolder.Path, "Data", "pladata.dat"));
                 status = true;
             }
             catch (ArgumentNullException ex)
