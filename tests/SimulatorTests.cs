@@ -35,13 +35,13 @@ namespace Fusion.Tests
         [Fact]
         public void SignedFileIsReadAndFlattened()
         {
-            this.WriteSigned("SysInfo", "<SysInfo><Model>M-1</Model><Memory><RAM>16</RAM><CPU>i7</CPU></Memory><Battery><Health>Good</Health></Battery></SysInfo>");
+            this.WriteSigned("SysInfo", "<SysInfo><Model>M-1</Model><Memory><MaxRAM>64</MaxRAM><RAM>16</RAM><CPU>i7</CPU></Memory><Battery><Health>Good</Health></Battery></SysInfo>");
             var simulator = new SimulatorDataHelper(this.log);
 
             var sysInfo = simulator.SysInfoDic();
 
-            Assert.Equal(new[] { "Model", "RAM", "CPU", "Battery" }, sysInfo.Keys);
-            Assert.Equal(("M-1", "16", "i7", "Good"), (sysInfo["Model"], sysInfo["RAM"], sysInfo["CPU"], sysInfo["Battery"]));
+            Assert.Equal(new[] { "Model", "MaxRAM", "RAM", "CPU", "Battery" }, sysInfo.Keys);
+            Assert.Equal(("M-1", "64", "16", "i7", "Good"), (sysInfo["Model"], sysInfo["MaxRAM"], sysInfo["RAM"], sysInfo["CPU"], sysInfo["Battery"]));
             Assert.Equal("16", simulator.GetDicValue(sysInfo, "RAM"));
             Assert.Null(simulator.GetDicValue(sysInfo, "Missing"));
             Assert.Equal(string.Empty, simulator.GetDicValue(null, "RAM"));

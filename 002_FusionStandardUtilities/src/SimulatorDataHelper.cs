@@ -424,7 +424,7 @@ namespace Fusion.Standard.Utilities
                         // whole parse returns null.
                         xmlData = xmlData.Concat(GetXElement(node)).ToDictionary(x => x.Key, y => y.Value);
                     }
-                    else if (!xmlData.Any(x => x.Key.Contains((node.Name)?.ToString())))
+                    else if (!xmlData.ContainsKey((node.Name)?.ToString()))
                     {
                         xmlData.Add(node.Name?.ToString(), node.InnerText?.ToString());
                     }
