@@ -56,7 +56,7 @@ foreach (var received in platinum.Events)
 
 stannumClient.SetupTelemetry();
 stannumClient.TrackEvent("ExampleStarted", "Hello from the example");
-stannumClient.FlushTelemetry();
+await stannumClient.FlushTelemetry();
 for (var waited = 0; ingestion.Items.Count == 0 && waited < 50; waited++)
 {
     Thread.Sleep(100);

@@ -153,9 +153,12 @@ namespace Fusion.Tests
             var actions = toast.Descendants("action").Select(action => (string)action.Attribute("arguments")).ToList();
             Assert.Equal(new[] { "later_Snooze_g-1", "https://example.invalid/" }, actions);
 
-            toasts.CreateToast(new ToastInformation { XmlPayload = "<toast launch=\"a\" />" });
+            toasts.CreateToast(new ToastInformation { XmlPayload = "<toast><actions><action arguments=\"x\" friendlyname=\"Go\" /></actions></toast>" });
             shown = ToastNotificationManager.History.GetHistory().Last();
             Assert.True(Guid.TryParse(shown.Tag, out _));
+            toast = XElement.Parse(shown.Content.GetXml());
+            Assert.Null(toast.Attribute("launch"));
+            Assert.Equal("x_Go_" + shown.Tag, (string)toast.Descendants("action").Single().Attribute("arguments"));
             Assert.InRange(shown.ExpirationTime.Value.UtcDateTime, DateTime.UtcNow.AddDays(3).AddMinutes(-1), DateTime.UtcNow.AddDays(3));
         }
 
@@ -166,7 +169,7 @@ namespace Fusion.Tests
             var before = ToastNotificationManager.History.GetHistory().Count;
 
             toasts.CreateToast(new ToastInformation { XmlPayload = string.Empty });
-            toasts.CreateToast(new ToastInformation { XmlPayload = "<toast launch=\"a\"><actions><action arguments=\"x\" /></actions></toast>" });
+            toasts.CreateToast(new ToastInformation { XmlPayload = "<toast launch=\"a\"><actions><action activationType=\"foreground\" /></actions></toast>" });
             toasts.CreateToast(new ToastInformation { XmlPayload = "<toast" });
 
             Assert.Equal(before, ToastNotificationManager.History.GetHistory().Count);

@@ -122,9 +122,19 @@ namespace Fusion.Tests
 
             next.AddEventToBuffer("b4");
             Assert.True(await next.CreatePlatinumBufferDataAsync());
+            next.AddEventToBuffer("b6");
             Assert.True(await next.LogEventAsync("b5"));
-            Assert.Equal(new[] { "b4", "b5" }, this.platinum.Events.Skip(3).Select(e => (string)JObject.Parse(e.EventJson)["ET"]));
+            Assert.Equal(new[] { "b4", "b6", "b5" }, this.platinum.Events.Skip(3).Select(e => (string)JObject.Parse(e.EventJson)["ET"]));
             Assert.False(File.Exists(this.bufferFile));
+
+            var adding = Task.Run(() => Parallel.For(0, 2000, i => next.AddEventToBuffer("p" + i)));
+            while (!adding.IsCompleted)
+            {
+                await next.CreatePlatinumBufferDataAsync();
+            }
+
+            Assert.True(await next.CreatePlatinumBufferDataAsync());
+            Assert.Equal(2000, JArray.Parse(File.ReadAllText(this.bufferFile)).Count);
         }
 
         [Fact]

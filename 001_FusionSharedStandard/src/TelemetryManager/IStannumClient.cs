@@ -1,6 +1,7 @@
 using Microsoft.ApplicationInsights;
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 
 namespace Fusion.Shared.Standard.TelemetryManager
 {
@@ -24,7 +25,8 @@ namespace Fusion.Shared.Standard.TelemetryManager
         /// <summary>
         /// Pushes all the logs the internal buffer down the pipeline.
         /// </summary>
-        void FlushTelemetry();
+        /// <returns>A task that completes once the flushed items had time to be sent.</returns>
+        Task FlushTelemetry();
 
         /// <summary>
         /// Track the event data with a given name.

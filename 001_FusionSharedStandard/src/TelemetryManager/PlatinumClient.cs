@@ -4,6 +4,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
+    using System.Threading;
     using System.Threading.Tasks;
     using Fusion.Shared.Standard.Contracts;
     using Fusion.Shared.Standard.LogManager;
@@ -45,6 +46,12 @@ namespace Fusion.Shared.Standard.TelemetryManager
 
         /// <summary>Platinum buffered events</summary> 
         private List<Dictionary<string, Dictionary<string, string>>> platinumBufferedEventsList;
+
+        /// <summary>Guards each use of the buffered events list, which log calls reach from several threads</summary>
+        private readonly object bufferedEventsLock = new object();
+
+        /// <summary>Lets one caller at a time read, delete and send the buffer file</summary>
+        private readonly SemaphoreSlim bufferFileLock = new SemaphoreSlim(1, 1);
 
         /// <summary>
         /// Gets or sets a value indicating whether platinum logging is disabled
@@ -165,7 +172,10 @@ namespace Fusion.Shared.Standard.TelemetryManager
             thisPlatinumEvents.Add("LogComplexEvent", this.platinumHelper.ConstructComplexRequestDetails(null, eventTag, eventValue));
             // Not sent now. The event stays in the in-memory list until
             // CreatePlatinumBufferDataAsync writes it to the file or a buffered send delivers it.
-            this.platinumBufferedEventsList.Add(thisPlatinumEvents);
+            lock (this.bufferedEventsLock)
+            {
+                this.platinumBufferedEventsList.Add(thisPlatinumEvents);
+            }
         }
 
         /// <summary>
@@ -281,22 +291,45 @@ namespace Fusion.Shared.Standard.TelemetryManager
         /// </summary>
         public async void ReadBufferandSendAsync()
         {
-            if (this.IsFileExists())
+            await this.bufferFileLock.WaitAsync();
+            try
             {
-                var bufferedEventsText = await this.ReadBufferedContentAsync();
-                if (!string.IsNullOrEmpty(bufferedEventsText))
+                if (this.IsFileExists())
                 {
-                    // The file is deleted before its contents are loaded. From here on the events
-                    // exist only in memory until CreatePlatinumBufferDataAsync saves them again.
-                    if (await this.DeleteBufferedFile())
+                    var bufferedEventsText = await this.ReadBufferedContentAsync();
+                    if (!string.IsNullOrEmpty(bufferedEventsText))
                     {
-                        //Load the buffered data 
-                        this.platinumBufferedEventsList = JsonConvert.DeserializeObject<List<Dictionary<string, Dictionary<string, string>>>>(bufferedEventsText); 
+                        // The file is deleted before its contents are loaded. From here on the events
+                        // exist only in memory until CreatePlatinumBufferDataAsync saves them again.
+                        if (await this.DeleteBufferedFile())
+                        {
+                            //Load the buffered data 
+                            this.LoadBufferedEvents(bufferedEventsText);
 
-                        //Send the Events
-                       await this.SendBufferedEvents(this.platinumBufferedEventsList);
+                            //Send the Events
+                            await this.SendBufferedEvents(this.platinumBufferedEventsList);
+                        }
                     }
                 }
+            }
+            finally
+            {
+                this.bufferFileLock.Release();
+            }
+        }
+
+        /// <summary>
+        /// Loads the buffer file's events ahead of the events buffered in memory since it was written
+        /// </summary>
+        /// <param name="bufferedEventsText">Buffer file content</param>
+        private void LoadBufferedEvents(string bufferedEventsText)
+        {
+            var bufferedEvents = JsonConvert.DeserializeObject<List<Dictionary<string, Dictionary<string, string>>>>(bufferedEventsText);
+            var writtenEvents = new HashSet<string>(bufferedEvents.Select(bufferedEvent => JsonConvert.SerializeObject(bufferedEvent)));
+            lock (this.bufferedEventsLock)
+            {
+                // The list still holds the events that were written, so only the others are kept.
+                this.platinumBufferedEventsList = bufferedEvents.Concat(this.platinumBufferedEventsList.Where(bufferedEvent => !writtenEvents.Contains(JsonConvert.SerializeObject(bufferedEvent)))).ToList();
             }
         }
 
@@ -307,8 +340,14 @@ namespace Fusion.Shared.Standard.TelemetryManager
         public async Task<bool> CreatePlatinumBufferDataAsync()
         {
             var isCreated = false;
+            List<Dictionary<string, Dictionary<string, string>>> bufferedEvents;
+            lock (this.bufferedEventsLock)
+            {
+                bufferedEvents = this.platinumBufferedEventsList.ToList();
+            }
+
             // Writes nothing when the list is empty. Any existing file is then left as it was.
-            isCreated = await this.CreateAppLocalFolder("Data", "pladata.dat", this.platinumBufferedEventsList);
+            isCreated = await this.CreateAppLocalFolder("Data", "pladata.dat", bufferedEvents);
             return isCreated;
         }
 
@@ -410,20 +449,38 @@ namespace Fusion.Shared.Standard.TelemetryManager
                     // and the outcome of the last send, the new event's, is returned.
                     if (this.IsFileExists())
                     {
-
-                        var bufferedEventsText = await this.ReadBufferedContentAsync();
-                        if (!string.IsNullOrEmpty(bufferedEventsText) && await this.DeleteBufferedFile())
+                        await this.bufferFileLock.WaitAsync();
+                        try
                         {
-                            //Load the last buffered data 
-                            this.platinumBufferedEventsList = JsonConvert.DeserializeObject<List<Dictionary<string, Dictionary<string, string>>>>(bufferedEventsText);
+                            var bufferedEventsText = await this.ReadBufferedContentAsync();
+                            if (!string.IsNullOrEmpty(bufferedEventsText) && await this.DeleteBufferedFile())
+                            {
+                                //Load the last buffered data 
+                                this.LoadBufferedEvents(bufferedEventsText);
 
-                            //Add recent event to list
-                            this.platinumBufferedEventsList.Add(eventDetail);
+                                //Add recent event to list
+                                lock (this.bufferedEventsLock)
+                                {
+                                    this.platinumBufferedEventsList.Add(eventDetail);
+                                }
 
-                            //Send the Events
-                            isBuffered = await this.SendBufferedEvents(this.platinumBufferedEventsList);
+                                //Send the Events
+                                isBuffered = await this.SendBufferedEvents(this.platinumBufferedEventsList);
+                            }
+                            else
+                            {
+                                // An empty buffer file, one that a concurrent send already took or
+                                // one that could not be deleted keeps the event in memory.
+                                lock (this.bufferedEventsLock)
+                                {
+                                    this.platinumBufferedEventsList.Add(eventDetail);
+                                }
+                            }
                         }
-                    
+                        finally
+                        {
+                            this.bufferFileLock.Release();
+                        }
                     }
                     else
                     {
@@ -434,7 +491,10 @@ namespace Fusion.Shared.Standard.TelemetryManager
                         {
                             // A failed send keeps the event only in memory. It reaches the file
                             // only when CreatePlatinumBufferDataAsync runs.
-                            this.platinumBufferedEventsList.Add(eventDetail);
+                            lock (this.bufferedEventsLock)
+                            {
+                                this.platinumBufferedEventsList.Add(eventDetail);
+                            }
                         }
                     }
                 }
@@ -474,16 +534,25 @@ namespace Fusion.Shared.Standard.TelemetryManager
             {
                 // Loops over a copy, because the list passed in is usually
                 // this.platinumBufferedEventsList, which shrinks inside the loop.
-                foreach (var dicPlatinumEvents in lstbufferedEventDetails.ToArray())
+                Dictionary<string, Dictionary<string, string>>[] bufferedEvents;
+                lock (this.bufferedEventsLock)
+                {
+                    bufferedEvents = lstbufferedEventDetails.ToArray();
+                }
+
+                foreach (var dicPlatinumEvents in bufferedEvents)
                 {
                     result = await this.SendEvents(dicPlatinumEvents);
                     if (result == true)
                     {
                         // Contains and Remove compare dictionaries by reference. Only the very
                         // instance that was sent is removed, never an equal copy.
-                        if (this.platinumBufferedEventsList.Contains(dicPlatinumEvents))
+                        lock (this.bufferedEventsLock)
                         {
-                            this.platinumBufferedEventsList.Remove(dicPlatinumEvents);
+                            if (this.platinumBufferedEventsList.Contains(dicPlatinumEvents))
+                            {
+                                this.platinumBufferedEventsList.Remove(dicPlatinumEvents);
+                            }
                         }
                     }
                 }
@@ -513,8 +582,8 @@ namespace Fusion.Shared.Standard.TelemetryManager
             string textContents = string.Empty;
             if (this.IsFileExists())
             {
-                // The file can still vanish between the existence check and this call. In that
-                // case the exception reaches the caller.
+                // Callers hold bufferFileLock, so no send deletes the file between the existence
+                // check and this call.
                 var pladataFile = await ApplicationData.Current.LocalFolder.GetFileAsync(Path.Combine("Data", "pladata.dat"));
                 textContents = await FileIO.ReadTextAsync(pladataFile);
             }
@@ -614,7 +683,10 @@ namespace Fusion.Shared.Standard.TelemetryManager
             thisPlatinumEvents.Add("LogMetricEvent", this.platinumHelper.ConstructMetricRequestDetails(null, eventTag, eventValue));
             // Buffered only, never sent here. It waits for a later buffered send or for the file
             // write.
-            this.platinumBufferedEventsList.Add(thisPlatinumEvents);
+            lock (this.bufferedEventsLock)
+            {
+                this.platinumBufferedEventsList.Add(thisPlatinumEvents);
+            }
         }
 
         /// <summary>
@@ -626,7 +698,10 @@ namespace Fusion.Shared.Standard.TelemetryManager
             Dictionary<string, Dictionary<string, string>> thisPlatinumEvents = new Dictionary<string, Dictionary<string, string>>();
             thisPlatinumEvents.Add("LogEvent", this.platinumHelper.ConstructRequestDetails(null, message));
             // Same as AddMetricEventToBuffer: the event is kept in memory and not sent.
-            this.platinumBufferedEventsList.Add(thisPlatinumEvents);
+            lock (this.bufferedEventsLock)
+            {
+                this.platinumBufferedEventsList.Add(thisPlatinumEvents);
+            }
         }
 
     }

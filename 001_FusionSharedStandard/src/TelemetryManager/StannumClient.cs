@@ -73,14 +73,14 @@ namespace Fusion.Shared.Standard.TelemetryManager
         /// <summary>
         /// Flushes the telemetry.
         /// </summary>
-        public async void FlushTelemetry()
+        public async Task FlushTelemetry()
         {
             try
             {
                 // Flush hands the buffered items to the channel; the delay that follows gives the
-                // send time to happen before work after it in this method.
+                // send time to happen before a caller that waits for the returned task goes on.
                 ApplicationInsightsClient.Flush();
-                await Task.Delay(2000);
+                await Task.Delay(2000).ConfigureAwait(false);
             }
             catch (ArgumentOutOfRangeException aex)
             {
@@ -284,8 +284,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
         }
 
         /// <summary>
-        /// The catch blocks log the tracked exception's message, not the error that occurred while
-        /// sending it.
+        /// The catch blocks log the error that occurred while sending the tracked exception.
         /// </summary>
         public void TrackException(Exception exception)
         {
@@ -295,19 +294,19 @@ namespace Fusion.Shared.Standard.TelemetryManager
                 var eventProperties = this.stannumHelper.ConstructRequestDetails(exception.Message, null, deviceDetails);
                 this.ApplicationInsightsClient?.TrackException(exception, eventProperties);
             }
-            catch (TimeoutException)
+            catch (TimeoutException tmEx)
             {
-                serilogManager.Error(stannumClientLogModule, "TimeoutException - Error while Sending Log Telemetry event, Exception:" + exception.Message);
+                serilogManager.Error(stannumClientLogModule, "TimeoutException - Error while Sending Log Telemetry event, Exception:" + tmEx.Message);
             }
-            catch (Exception)
+            catch (Exception tEx)
             {
-                serilogManager.Error(stannumClientLogModule, "Error while Sending Log Telemetry event, Exception:" + exception.Message);
+                serilogManager.Error(stannumClientLogModule, "Error while Sending Log Telemetry event, Exception:" + tEx.Message);
             }
         }
 
         /// <summary>
         /// Differs from TrackException by handing the whole exception to the helper and flushing
-        /// right away, so the item is sent without waiting for the next batch.
+        /// right away, waiting for the flush, so the item is sent before a terminating process exits.
         /// </summary>
         public void TrackFullException(Exception exception)
         {
@@ -316,23 +315,23 @@ namespace Fusion.Shared.Standard.TelemetryManager
                 var deviceDetails = this.deviceProfile.GetDeviceProfile();
                 var eventProperties = this.stannumHelper.ConstructRequestDetails(exception, null, deviceDetails);
                 this.ApplicationInsightsClient?.TrackException(exception, eventProperties);
-                FlushTelemetry();
+                FlushTelemetry().Wait();
             }
-            catch (ArgumentNullException)
+            catch (ArgumentNullException aEx)
             {
-                serilogManager.Error(stannumClientLogModule, "ArgumentNullException - Error while Sending Log Telemetry event, Exception:" + exception.Message);
+                serilogManager.Error(stannumClientLogModule, "ArgumentNullException - Error while Sending Log Telemetry event, Exception:" + aEx.Message);
             }
-            catch (ArgumentException)
+            catch (ArgumentException arEx)
             {
-                serilogManager.Error(stannumClientLogModule, "ArgumentException - Error while Sending Log Telemetry event, Exception:" + exception.Message);
+                serilogManager.Error(stannumClientLogModule, "ArgumentException - Error while Sending Log Telemetry event, Exception:" + arEx.Message);
             }
-            catch (TimeoutException)
+            catch (TimeoutException tmEx)
             {
-                serilogManager.Error(stannumClientLogModule, "TimeoutException - Error while Sending Log Telemetry event, Exception:" + exception.Message);
+                serilogManager.Error(stannumClientLogModule, "TimeoutException - Error while Sending Log Telemetry event, Exception:" + tmEx.Message);
             }
-            catch (Exception)
+            catch (Exception tEx)
             {
-                serilogManager.Error(stannumClientLogModule, "Error while Sending Log Telemetry event, Exception:" + exception.Message);
+                serilogManager.Error(stannumClientLogModule, "Error while Sending Log Telemetry event, Exception:" + tEx.Message);
             }
         }
 

@@ -752,7 +752,7 @@ namespace Fusion.Shared.Standard.Utilities
             set
             {
                 isRetailFlag = value;
-                SetValuesToSettings("RetailFlag", value.Value.ToString());
+                SetValuesToSettings("RetailFlag", value?.ToString());
             }
         }
 

@@ -22,8 +22,7 @@ namespace Fusion.Shared.Standard.Utilities
             // Mutates the caller's profile: a missing event profile is created so the timestamp
             // and tag below always have somewhere to land.
             deviceProfile.EventProfileDetails = deviceProfile.EventProfileDetails ?? new EventProfile();
-            // Despite the Utc name, this stores local time via DateTime.Now.
-            deviceProfile.EventProfileDetails.EventCreatedUtc = DateTime.Now;
+            deviceProfile.EventProfileDetails.EventCreatedUtc = DateTime.UtcNow;
             deviceProfile.EventProfileDetails.EventTag = eventMessage;
             var allRequestedDetails = new Dictionary<string, string>
             {
@@ -59,7 +58,7 @@ namespace Fusion.Shared.Standard.Utilities
             // Same profile handling as the message overload; a null exception throws here before
             // anything is built.
             deviceProfile.EventProfileDetails = deviceProfile.EventProfileDetails ?? new EventProfile();
-            deviceProfile.EventProfileDetails.EventCreatedUtc = DateTime.Now;
+            deviceProfile.EventProfileDetails.EventCreatedUtc = DateTime.UtcNow;
             // The exception message doubles as the event tag.
             deviceProfile.EventProfileDetails.EventTag = exception.Message;
             var allRequestedDetails = new Dictionary<string, string>

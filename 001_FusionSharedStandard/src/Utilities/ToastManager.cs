@@ -68,9 +68,8 @@ namespace Fusion.Shared.Standard.Utilities
                 // can tell which button on which toast was pressed.
                 foreach (var node in document.GetElementsByTagName("action"))
                 {
-                    // An action without activationType throws NullReferenceException, caught
-                    // below, which makes the whole method return null.
-                    if (node != null && !node.Attributes.GetNamedItem("activationType").NodeValue.Equals("Protocol"))
+                    // An action without the optional activationType counts as non-Protocol.
+                    if (node != null && !"Protocol".Equals(node.Attributes.GetNamedItem("activationType")?.NodeValue))
                     {
                         var button = node.Attributes.GetNamedItem("friendlyname")?.NodeValue?.ToString();
                         var argument = node.Attributes.GetNamedItem("arguments")?.NodeValue?.ToString();
@@ -81,11 +80,11 @@ namespace Fusion.Shared.Standard.Utilities
                 }
                 foreach (var node in document.GetElementsByTagName("toast"))
                 {
-                    if (node != null)
+                    // A toast element without the optional launch attribute is left as it is.
+                    if (node != null && node.Attributes.GetNamedItem("launch") != null)
                     {
                         var launch = node.Attributes.GetNamedItem("launch")?.NodeValue?.ToString();
-                        // The launch attribute gets "_<guid>" appended; a toast element without
-                        // launch throws here.
+                        // The launch attribute gets "_<guid>" appended.
                         node.Attributes.GetNamedItem("launch").NodeValue = launch + "_" + guid;
                     }
                 }
