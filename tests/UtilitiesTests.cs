@@ -152,7 +152,8 @@ namespace Fusion.Tests
 
             common.ModifyHighContrastSettings(view, typeof(XamlUtilities), "Handout", "HandoutImage", 0.4);
 
-            Assert.Equal(0.4f, ElementCompositionPreview.GetElementChildVisual(rectangle).Opacity);
+            Assert.Equal(0.4f, ElementCompositionPreview.GetElementVisual(rectangle).Opacity);
+            Assert.Null(ElementCompositionPreview.GetElementChildVisual(rectangle));
         }
     }
 }

@@ -416,7 +416,6 @@ namespace Fusion.Standard.Utilities
                 this.handoutVisual = ElementCompositionPreview.GetElementVisual(image);
                 // The opacity is narrowed to float, as the Composition Visual requires.
                 this.handoutVisual.Opacity = (float)opacity;
-                ElementCompositionPreview.SetElementChildVisual(image, this.handoutVisual);
             }
         }
     }

@@ -118,6 +118,11 @@ namespace Fusion.Standard.Utilities.Repository
                 this.serilogManager.Debug(className, "Error Message: " + exception.Message);
                 this.serilogManager.Debug(className, exception.StackTrace ?? "");
             }
+            finally
+            {
+                httpClient.Dispose();
+                cancellationTokenSource.Dispose();
+            }
             return isRegistered;
         }
 
