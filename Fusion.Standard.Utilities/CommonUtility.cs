@@ -404,16 +404,16 @@ namespace Fusion.Standard.Utilities
         public void ModifyHighContrastSettings(FrameworkElement view, Type xamlUtils, string parentElement, string childElement, double opacity)
         {
             // FindFirstFrameworkElementByName is found by reflection and closed over
-            // FrameworkElement. Any null along the chain leaves image null and nothing changes.
+            // FrameworkElement. Any null along the chain leaves rectangle null and nothing changes.
             var method = xamlUtils?.GetMethod("FindFirstFrameworkElementByName");
             var genericType = typeof(FrameworkElement);
             var generic = method?.MakeGenericMethod(genericType);
             var data = new object[] { view, parentElement };
             // The cast to Rectangle throws if the named child exists but is another element type.
-            var image = (Rectangle)((FrameworkElement)generic?.Invoke(xamlUtils, data))?.FindName(childElement);
-            if (image != null)
+            var rectangle = (Rectangle)((FrameworkElement)generic?.Invoke(xamlUtils, data))?.FindName(childElement);
+            if (rectangle != null)
             {
-                this.handoutVisual = ElementCompositionPreview.GetElementVisual(image);
+                this.handoutVisual = ElementCompositionPreview.GetElementVisual(rectangle);
                 // The opacity is narrowed to float, as the Composition Visual requires.
                 this.handoutVisual.Opacity = (float)opacity;
             }

@@ -22,10 +22,10 @@ namespace Fusion.Standard.Utilities
             string szTable = "0123456789abcdefghijklmnopqrstuvwxyz";
             // Reversing puts the least significant digit first, so index i is its power of 36.
             // Example: "1z" gives 35*1 + 1*36 = 71.
-            var charArray = Reverse(inputString).ToLowerInvariant();
+            var reversedInput = Reverse(inputString).ToLowerInvariant();
             int i = 0;
 
-            foreach (var c in charArray)
+            foreach (var c in reversedInput)
             {
                 // A character outside the table has IndexOf -1 and subtracts its place value. Long
                 // inputs overflow silently.

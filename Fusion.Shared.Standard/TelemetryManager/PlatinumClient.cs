@@ -366,13 +366,13 @@ namespace Fusion.Shared.Standard.TelemetryManager
 
             // A fresh random string for each send. It is combined with the service tag to make the
             // HMAC, so every request carries a different signature.
-            var podeHex = this.hmacHelper.MakeRandomString();
+            var entropy = this.hmacHelper.MakeRandomString();
             var serialNumber = deviceData.ServiceTag;
             var appVersion = deviceData.ApplicationVersion;
-            var encryptedString = this.platinumHelper.GetHmac(podeHex, serialNumber);
+            var hmac = this.platinumHelper.GetHmac(entropy, serialNumber);
 
             ////Constructing endpointDetails
-            var platinumEndPointDetails = this.platinumHelper.EndpointDetails(podeHex, serialNumber, deviceData.GeoId);
+            var platinumEndPointDetails = this.platinumHelper.EndpointDetails(entropy, serialNumber, deviceData.GeoId);
 
             ////Verify if network and authentication token available
             if (this.networkUtility.IsNetworkAvailable)
@@ -381,7 +381,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
                 {
                     tokenJsonString = JsonConvert.SerializeObject(platinumEndPointDetails);
 
-                    var platinumEndPointResponseDetails = this.platinumHelper.GenerateToken(podeHex, serialNumber, deviceData.GeoId, encryptedString, platinumEndPointDetails);
+                    var platinumEndPointResponseDetails = this.platinumHelper.GenerateToken(entropy, serialNumber, deviceData.GeoId, hmac, platinumEndPointDetails);
 
                     // Each key is an action name such as "LogEvent". The same name is passed as
                     // the request kind. The key list is copied before the sends start.

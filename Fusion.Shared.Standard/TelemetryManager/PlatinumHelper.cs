@@ -28,7 +28,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
         /// Class name used as the log source on every log call. It is never null, so the "?? """
         /// fallbacks below never change the value.
         /// </summary>
-        private static readonly string platinumHelper = typeof(PlatinumHelper).Name;
+        private static readonly string platinumHelperLogModule = typeof(PlatinumHelper).Name;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="PlatinumHelper"/> class.
@@ -92,17 +92,17 @@ namespace Fusion.Shared.Standard.TelemetryManager
                     // key means the request goes out with the HMAC alone.
                     if (!string.IsNullOrEmpty(platinumConfig.GetPlatinumConfig().PlaKey))
                     {
-                        log.Debug(platinumHelper, "Authorization key is set");
+                        log.Debug(platinumHelperLogModule, "Authorization key is set");
                         httpClient.DefaultRequestHeaders.Add("PlatinumAuthorizationKey", platinumConfig.GetPlatinumConfig().PlaKey);
                     }
                     if (!string.IsNullOrEmpty(hmac))
                     {
-                        log.Debug(platinumHelper, "HMAC is set");
+                        log.Debug(platinumHelperLogModule, "HMAC is set");
                         httpClient.DefaultRequestHeaders.Add("PlatinumHmac", hmac);
                     }
 
                     httpClient.BaseAddress = new Uri(platinumConfig.GetPlatinumConfig().PlaUri);
-                    log.Debug(platinumHelper, "BaseAddress - " + platinumConfig.GetPlatinumConfig().PlaUri);
+                    log.Debug(platinumHelperLogModule, "BaseAddress - " + platinumConfig.GetPlatinumConfig().PlaUri);
 
                     // Three seconds total for the whole call. A slow service ends in the
                     // TaskCanceledException or AggregateException handlers, not in a partial
@@ -111,7 +111,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
                     httpClient.Timeout = timeout;
                     httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     string requestContent = JsonConvert.SerializeObject(endPointRequest);
-                    log.Debug(platinumHelper, "{0}", "Request Content is - " + requestContent);
+                    log.Debug(platinumHelperLogModule, "{0}", "Request Content is - " + requestContent);
                     var content = new StringContent(requestContent);
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
 
@@ -132,56 +132,56 @@ namespace Fusion.Shared.Standard.TelemetryManager
                         // Any 2xx body is kept as is. The body must be a flat JSON object of
                         // string values, or the final deserialize throws outside the try.
                         responseContent = postResult.Result.Content.ReadAsStringAsync().Result;
-                        log.Debug(platinumHelper ?? "", "Token generated");
+                        log.Debug(platinumHelperLogModule ?? "", "Token generated");
                     }
                     else
                     {
-                        log.Debug(platinumHelper, "{0}", responseMessage.ToString());
+                        log.Debug(platinumHelperLogModule, "{0}", responseMessage.ToString());
                         // The same ReceiveFailure text is logged for every non-success status. The
                         // real status appears only in the Debug line above.
-                        log.Info(platinumHelper ?? "", string.Format("{0} : {1}", "Token response", System.Net.WebExceptionStatus.ReceiveFailure), false);
+                        log.Info(platinumHelperLogModule ?? "", string.Format("{0} : {1}", "Token response", System.Net.WebExceptionStatus.ReceiveFailure), false);
                     }
                 }
             }
             catch (TaskCanceledException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("TaskCanceledException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", "TaskCanceledException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule ?? "", string.Format("TaskCanceledException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", "TaskCanceledException - Error while generating telemetry token. API call timeout.");
             }
             catch (ArgumentNullException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("ArgumentNullException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", "ArgumentNullException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule ?? "", string.Format("ArgumentNullException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", "ArgumentNullException - Error while generating telemetry token. API call timeout.");
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("ArgumentOutOfRangeException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", "ArgumentOutOfRangeException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule ?? "", string.Format("ArgumentOutOfRangeException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", "ArgumentOutOfRangeException - Error while generating telemetry token. API call timeout.");
             }
             catch (ObjectDisposedException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("ObjectDisposedException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", "ObjectDisposedException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule ?? "", string.Format("ObjectDisposedException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", "ObjectDisposedException - Error while generating telemetry token. API call timeout.");
             }
             catch (InvalidOperationException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("InvalidOperationException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", "InvalidOperationException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule ?? "", string.Format("InvalidOperationException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", "InvalidOperationException - Error while generating telemetry token. API call timeout.");
             }
             catch (HttpRequestException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("HttpRequestException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", "HttpRequestException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule ?? "", string.Format("HttpRequestException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", "HttpRequestException - Error while generating telemetry token. API call timeout.");
             }
             catch (AggregateException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("AggregateException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", "AggregateException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule ?? "", string.Format("AggregateException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", "AggregateException - Error while generating telemetry token. API call timeout.");
             }
             catch (Exception ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("{0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", "Error while generating telemetry token, Exception:" + ex.Message);
+                log.Debug(platinumHelperLogModule ?? "", string.Format("{0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", "Error while generating telemetry token, Exception:" + ex.Message);
             }
             // Outside the try block: a body that is not a JSON object of strings throws to the
             // caller instead of being logged.
@@ -347,19 +347,19 @@ namespace Fusion.Shared.Standard.TelemetryManager
                     {
                         httpClient.DefaultRequestHeaders.Add("PlatinumAuthorizationKey", appKey);
 
-                        string EventJson;
-                        if (requestDetails != null && requestDetails.TryGetValue("EventJson", out EventJson))
+                        string eventJson;
+                        if (requestDetails != null && requestDetails.TryGetValue("EventJson", out eventJson))
                         {
                             // Splices the key into the JSON text before the "DAID" property. For
                             // example, {"DAID":"x"} with key k becomes {"AppKey":"k","DAID":"x"}.
                             // Replace hits every occurrence of the text DAID, including any inside
                             // values.
-                            if (!string.IsNullOrEmpty(EventJson) && EventJson.Contains("DAID"))
+                            if (!string.IsNullOrEmpty(eventJson) && eventJson.Contains("DAID"))
                             {
                                 appKey = "AppKey\":\"" + appKey + "\",\"";
                                 // Mutates the caller's dictionary. Reusing the same dictionary for
                                 // a second send inserts AppKey again.
-                                requestDetails["EventJson"] = EventJson.Replace("DAID", appKey + "DAID");
+                                requestDetails["EventJson"] = eventJson.Replace("DAID", appKey + "DAID");
                             }
                             // Add throws if the dictionary already holds these keys, for example
                             // on a resend. The ArgumentException handler then logs it and the
@@ -388,62 +388,62 @@ namespace Fusion.Shared.Standard.TelemetryManager
                     responseMessage = httpClient.PostAsync(requestAction, content).Result;
                     if (responseMessage.IsSuccessStatusCode)
                     {
-                        log.Debug(platinumHelper ?? "", "Event sent to platinum Successfully");
+                        log.Debug(platinumHelperLogModule ?? "", "Event sent to platinum Successfully");
                         sendSuccess = true;
                     }
                     else
                     {
-                        log.Debug(platinumHelper ?? "", "Unable to sent event Sucessfully");
+                        log.Debug(platinumHelperLogModule ?? "", "Unable to sent event Sucessfully");
                         sendSuccess = false;
                     }
                 }
             }
             catch (TimeoutException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("TimeoutException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", @"TimeoutException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule ?? "", string.Format("TimeoutException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", @"TimeoutException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (ArgumentNullException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("ArgumentNullException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", @"ArgumentNullException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule ?? "", string.Format("ArgumentNullException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", @"ArgumentNullException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("ArgumentOutOfRangeException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", @"ArgumentOutOfRangeException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule ?? "", string.Format("ArgumentOutOfRangeException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", @"ArgumentOutOfRangeException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (ArgumentException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("ArgumentException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", @"ArgumentException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule ?? "", string.Format("ArgumentException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", @"ArgumentException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (ObjectDisposedException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("ObjectDisposedException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", @"ObjectDisposedException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule ?? "", string.Format("ObjectDisposedException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", @"ObjectDisposedException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (InvalidOperationException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("InvalidOperationException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", @"InvalidOperationException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule ?? "", string.Format("InvalidOperationException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", @"InvalidOperationException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (HttpRequestException ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("HttpRequestException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", @"HttpRequestException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule ?? "", string.Format("HttpRequestException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", @"HttpRequestException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (Exception ex)
             {
-                log.Debug(platinumHelper ?? "", string.Format("{0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelper ?? "", @"Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule ?? "", string.Format("{0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule ?? "", @"Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             return sendSuccess;
@@ -549,9 +549,9 @@ namespace Fusion.Shared.Standard.TelemetryManager
             Dictionary<string, string> finalRequest = new Dictionary<string, string>();
             DeviceProfile deviceProfileObj = deviceProfile.GetDeviceProfile();
             if (eventJsonDetails == null)
-                log.Debug(platinumHelper, "{0}", "Adding current Event to platinum response json array is empty");
+                log.Debug(platinumHelperLogModule, "{0}", "Adding current Event to platinum response json array is empty");
             else if (platinumendpointResponse == null)
-                log.Debug(platinumHelper, "{0}", "Platinum generate token response is empty");
+                log.Debug(platinumHelperLogModule, "{0}", "Platinum generate token response is empty");
             else
             {
                 // Replaces the input with a single-entry dictionary holding only "EventJson". Any
@@ -563,7 +563,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
                 finalRequest = platinumendpointResponse
                                         .Concat(eventJsonDetails)
                                         .ToDictionary(e => e.Key, e => e.Value);
-                log.Debug(platinumHelper, "{0}", JsonConvert.SerializeObject(eventJsonDetails));
+                log.Debug(platinumHelperLogModule, "{0}", JsonConvert.SerializeObject(eventJsonDetails));
             }
             return finalRequest;
         }

@@ -67,8 +67,8 @@ namespace Fusion.Shared.Standard.Utilities
             IBuffer bufferData = CryptographicBuffer.CreateFromByteArray(data);
             IBuffer key = CryptographicBuffer.CreateFromByteArray(secret);
             // HMAC-SHA512 always produces 64 bytes, whatever the length of the input.
-            MacAlgorithmProvider macAlogrithm = MacAlgorithmProvider.OpenAlgorithm(MacAlgorithmNames.HmacSha512);
-            CryptographicKey cryptoKey = macAlogrithm.CreateKey(key);
+            MacAlgorithmProvider macAlgorithm = MacAlgorithmProvider.OpenAlgorithm(MacAlgorithmNames.HmacSha512);
+            CryptographicKey cryptoKey = macAlgorithm.CreateKey(key);
             IBuffer signedData = CryptographicEngine.Sign(cryptoKey, bufferData);
             // The result is Base64, not hex. 64 bytes encode to 88 characters, ending in "==".
             return CryptographicBuffer.EncodeToBase64String(signedData);

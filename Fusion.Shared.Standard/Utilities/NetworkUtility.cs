@@ -68,10 +68,10 @@ namespace Fusion.Shared.Standard.Utilities
             // and from the first read.
             lock (lockObject)
             {
-                ConnectionProfile InternetConnectionProfile = NetworkInformation.GetInternetConnectionProfile();
-                if (InternetConnectionProfile != null)
+                ConnectionProfile internetConnectionProfile = NetworkInformation.GetInternetConnectionProfile();
+                if (internetConnectionProfile != null)
                 {
-                    NetworkConnectivityLevel internetConnectivityLevel = InternetConnectionProfile.GetNetworkConnectivityLevel();
+                    NetworkConnectivityLevel internetConnectivityLevel = internetConnectionProfile.GetNetworkConnectivityLevel();
                     // Only full InternetAccess counts as available. LocalAccess,
                     // ConstrainedInternetAccess and None all set the status to false, yet the
                     // "Connected" message is still logged.

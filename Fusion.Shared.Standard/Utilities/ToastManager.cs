@@ -60,7 +60,7 @@ namespace Fusion.Shared.Standard.Utilities
         /// <param name="document">XML document</param>
         /// <param name="guid">Toast guid</param>
         /// <returns>XML document</returns>
-        private XmlDocument UpdateArugumentsAndParameters(XmlDocument document, string guid)
+        private XmlDocument UpdateArgumentsAndParameters(XmlDocument document, string guid)
         {
             try
             {
@@ -129,7 +129,7 @@ namespace Fusion.Shared.Standard.Utilities
 
                     // May return null, in which case constructing the notification throws and is
                     // caught below.
-                    xmlDocument = UpdateArugumentsAndParameters(xmlDocument, guid);
+                    xmlDocument = UpdateArgumentsAndParameters(xmlDocument, guid);
                     var toast = new ToastNotification(xmlDocument);
                     return toast;
                 }

@@ -27,10 +27,10 @@ namespace Fusion.Standard.Utilities.Repository
         /// <summary>
         /// Initializes a new instance of the <see cref="WeChatDataRepository"/> class.
         /// </summary>
-        public WeChatDataRepository(IFusionConfigHelper _fusionConfigHelper, ISerilogManager _serilogManager)
+        public WeChatDataRepository(IFusionConfigHelper fusionConfigHelper, ISerilogManager serilogManager)
         {
-            this.serilogManager = _serilogManager;
-            fusionConfigHelper = _fusionConfigHelper;
+            this.serilogManager = serilogManager;
+            this.fusionConfigHelper = fusionConfigHelper;
         }
 
         #endregion
@@ -50,13 +50,13 @@ namespace Fusion.Standard.Utilities.Repository
             // The timestamp and nonce are sent in the query and also fed into the signature, so
             // the server can recompute it with the shared key.
             string timestamp = GetTimestamp();
-            string nounce = GetNonce();
-            string signature = GenerateSignature(timestamp, nounce);
+            string nonce = GetNonce();
+            string signature = GenerateSignature(timestamp, nonce);
 
             // The values are put into the query without URL encoding, so they must not contain
             // reserved characters.
-            string _postObjects = string.Format("ks.php?lob={0}&timestamp={1}&nonce={2}&signature={3}",
-                lob, timestamp, nounce, signature);
+            string requestUri = string.Format("ks.php?lob={0}&timestamp={1}&nonce={2}&signature={3}",
+                lob, timestamp, nonce, signature);
 
             // BaseAddress must end with "/" for the relative "ks.php" path to be appended instead
             // of replacing the last segment.
@@ -75,7 +75,7 @@ namespace Fusion.Standard.Utilities.Repository
             cancellationTokenSource.CancelAfter(3000);
             try
             {
-                var response = await httpClient.PostAsync(_postObjects, content, cancellationTokenSource.Token);
+                var response = await httpClient.PostAsync(requestUri, content, cancellationTokenSource.Token);
 
                 // A status that is not a success returns false and writes no log.
                 if (response?.IsSuccessStatusCode == true)
@@ -130,11 +130,11 @@ namespace Fusion.Standard.Utilities.Repository
         /// To get the signature
         /// </summary>
         /// <param name="timestamp">The timestamp</param>
-        /// <param name="nounce">The nonce</param>
+        /// <param name="nonce">The nonce</param>
         /// <returns>The signature</returns>
-        private string GenerateSignature(string timestamp, string nounce)
+        private string GenerateSignature(string timestamp, string nonce)
         {
-            return WXBizMsgCrypt.GenarateSinature(fusionConfigHelper.GetValueFromFusionConfig("WeChatKey") , timestamp, nounce);
+            return WXBizMsgCrypt.GenarateSinature(fusionConfigHelper.GetValueFromFusionConfig("WeChatKey") , timestamp, nonce);
         }
         #endregion
     }
