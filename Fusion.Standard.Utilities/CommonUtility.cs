@@ -406,8 +406,7 @@ namespace Fusion.Standard.Utilities
             // FindFirstFrameworkElementByName is found by reflection and closed over
             // FrameworkElement. Any null along the chain leaves rectangle null and nothing changes.
             var method = xamlUtils?.GetMethod("FindFirstFrameworkElementByName");
-            var genericType = typeof(FrameworkElement);
-            var generic = method?.MakeGenericMethod(genericType);
+            var generic = method?.MakeGenericMethod(typeof(FrameworkElement));
             var data = new object[] { view, parentElement };
             // The cast to Rectangle throws if the named child exists but is another element type.
             var rectangle = (Rectangle)((FrameworkElement)generic?.Invoke(xamlUtils, data))?.FindName(childElement);

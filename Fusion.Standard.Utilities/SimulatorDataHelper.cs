@@ -271,13 +271,13 @@ namespace Fusion.Standard.Utilities
             }
             catch (ArgumentNullException ex)
             {
-                this.serilogManager.Error(this.className, ex.Message.ToString());
+                this.serilogManager.Error(this.className, ex.Message);
 
                 return dicValue;
             }
             catch (Exception ex)
             {
-                this.serilogManager.Error(this.className, ex.Message.ToString());
+                this.serilogManager.Error(this.className, ex.Message);
 
                 return dicValue;
             }
@@ -391,7 +391,7 @@ namespace Fusion.Standard.Utilities
                     }
                     catch (Exception ex)
                     {
-                        this.serilogManager.Error(this.className, ex.Message.ToString());
+                        this.serilogManager.Error(this.className, ex.Message);
 
                         return null;
                     }
@@ -424,27 +424,27 @@ namespace Fusion.Standard.Utilities
                         // whole parse returns null.
                         xmlData = xmlData.Concat(GetXElement(node)).ToDictionary(x => x.Key, y => y.Value);
                     }
-                    else if (!xmlData.ContainsKey((node.Name)?.ToString()))
+                    else if (!xmlData.ContainsKey(node.Name))
                     {
-                        xmlData.Add(node.Name?.ToString(), node.InnerText?.ToString());
+                        xmlData.Add(node.Name, node.InnerText);
                     }
                 }
             }
             catch (ArgumentNullException ex)
             {
-                this.serilogManager.Error(this.className, ex.Message.ToString());
+                this.serilogManager.Error(this.className, ex.Message);
 
                 return null;
             }
             catch (ArgumentException ex)
             {
-                this.serilogManager.Error(this.className, ex.Message.ToString());
+                this.serilogManager.Error(this.className, ex.Message);
 
                 return null;
             }
             catch (Exception ex)
             {
-                this.serilogManager.Error(this.className, ex.Message.ToString());
+                this.serilogManager.Error(this.className, ex.Message);
 
                 return null;
             }
@@ -539,19 +539,19 @@ namespace Fusion.Standard.Utilities
                 }
                 catch (FormatException ex)
                 {
-                    this.serilogManager.Error(this.className, ex.Message.ToString());
+                    this.serilogManager.Error(this.className, ex.Message);
 
                     return isDataExists;
                 }
                 catch (ArgumentException ex)
                 {
-                    this.serilogManager.Error(this.className, ex.Message.ToString());
+                    this.serilogManager.Error(this.className, ex.Message);
 
                     return isDataExists;
                 }
                 catch (Exception ex)
                 {
-                    this.serilogManager.Error(this.className, ex.Message.ToString());
+                    this.serilogManager.Error(this.className, ex.Message);
 
                     return isDataExists;
                 }
@@ -587,7 +587,7 @@ namespace Fusion.Standard.Utilities
             }
             catch (Exception ex)
             {
-                this.serilogManager.Error(this.className, ex.Message.ToString());
+                this.serilogManager.Error(this.className, ex.Message);
             }
         }
         #endregion

@@ -339,7 +339,6 @@ namespace Fusion.Shared.Standard.TelemetryManager
         /// <returns>Returns bool</returns>
         public async Task<bool> CreatePlatinumBufferDataAsync()
         {
-            var isCreated = false;
             List<Dictionary<string, Dictionary<string, string>>> bufferedEvents;
             lock (this.bufferedEventsLock)
             {
@@ -347,8 +346,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
             }
 
             // Writes nothing when the list is empty. Any existing file is then left as it was.
-            isCreated = await this.CreateAppLocalFolder("Data", "pladata.dat", bufferedEvents);
-            return isCreated;
+            return await this.CreateAppLocalFolder("Data", "pladata.dat", bufferedEvents);
         }
 
         /// <summary>
@@ -359,7 +357,6 @@ namespace Fusion.Shared.Standard.TelemetryManager
         private async Task<bool> SendEvents(Dictionary<string, Dictionary<string, string>> platinumEventContainers)
         {
             var result = false;
-            string tokenJsonString = string.Empty;
 
             ////Get device profile
             var deviceData = this.deviceProfile.GetDeviceProfile();
@@ -368,7 +365,6 @@ namespace Fusion.Shared.Standard.TelemetryManager
             // HMAC, so every request carries a different signature.
             var entropy = this.hmacHelper.MakeRandomString();
             var serialNumber = deviceData.ServiceTag;
-            var appVersion = deviceData.ApplicationVersion;
             var hmac = this.platinumHelper.GetHmac(entropy, serialNumber);
 
             ////Constructing endpointDetails
@@ -379,18 +375,13 @@ namespace Fusion.Shared.Standard.TelemetryManager
             {
                 if (this.platinumHelper.IsDeviceHeaderReady(deviceData))
                 {
-                    tokenJsonString = JsonConvert.SerializeObject(platinumEndPointDetails);
-
                     var platinumEndPointResponseDetails = this.platinumHelper.GenerateToken(entropy, serialNumber, deviceData.GeoId, hmac, platinumEndPointDetails);
 
                     // Each key is an action name such as "LogEvent". The same name is passed as
                     // the request kind. The key list is copied before the sends start.
                     foreach (var requestUri in platinumEventContainers.Keys.ToList())
                     {
-                        var requestJson = new Dictionary<string, string>();
-                        tokenJsonString = JsonConvert.SerializeObject(platinumEndPointResponseDetails);
-                        
-                        requestJson = this.platinumHelper.AddEventJsontoRequest(
+                        var requestJson = this.platinumHelper.AddEventJsontoRequest(
                             platinumEventContainers[requestUri],
                             platinumEndPointResponseDetails);
 
@@ -543,7 +534,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
                 foreach (var dicPlatinumEvents in bufferedEvents)
                 {
                     result = await this.SendEvents(dicPlatinumEvents);
-                    if (result == true)
+                    if (result)
                     {
                         // Contains and Remove compare dictionaries by reference. Only the very
                         // instance that was sent is removed, never an equal copy.

@@ -25,8 +25,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
         private readonly IDeviceProfile deviceProfile;
 
         /// <summary>
-        /// Class name used as the log source on every log call. It is never null, so the "?? """
-        /// fallbacks below never change the value.
+        /// Class name used as the log source on every log call.
         /// </summary>
         private static readonly string platinumHelperLogModule = typeof(PlatinumHelper).Name;
 
@@ -107,8 +106,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
                     // Three seconds total for the whole call. A slow service ends in the
                     // TaskCanceledException or AggregateException handlers, not in a partial
                     // response.
-                    var timeout = new TimeSpan(0, 0, 3);
-                    httpClient.Timeout = timeout;
+                    httpClient.Timeout = new TimeSpan(0, 0, 3);
                     httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     string requestContent = JsonConvert.SerializeObject(endPointRequest);
                     log.Debug(platinumHelperLogModule, "{0}", "Request Content is - " + requestContent);
@@ -127,61 +125,61 @@ namespace Fusion.Shared.Standard.TelemetryManager
                     // AggregateException, which is why that handler exists next to the specific
                     // ones.
                     var postResult = Task.Run(() => GetToken());
-                    if ((postResult.Result != null) && postResult.Result.IsSuccessStatusCode)
+                    if (postResult.Result != null && postResult.Result.IsSuccessStatusCode)
                     {
                         // Any 2xx body is kept as is. The body must be a flat JSON object of
                         // string values, or the final deserialize throws outside the try.
                         responseContent = postResult.Result.Content.ReadAsStringAsync().Result;
-                        log.Debug(platinumHelperLogModule ?? "", "Token generated");
+                        log.Debug(platinumHelperLogModule, "Token generated");
                     }
                     else
                     {
                         log.Debug(platinumHelperLogModule, "{0}", responseMessage.ToString());
                         // The same ReceiveFailure text is logged for every non-success status. The
                         // real status appears only in the Debug line above.
-                        log.Info(platinumHelperLogModule ?? "", string.Format("{0} : {1}", "Token response", System.Net.WebExceptionStatus.ReceiveFailure), false);
+                        log.Info(platinumHelperLogModule, string.Format("{0} : {1}", "Token response", System.Net.WebExceptionStatus.ReceiveFailure), false);
                     }
                 }
             }
             catch (TaskCanceledException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("TaskCanceledException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", "TaskCanceledException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule, string.Format("TaskCanceledException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, "TaskCanceledException - Error while generating telemetry token. API call timeout.");
             }
             catch (ArgumentNullException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("ArgumentNullException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", "ArgumentNullException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule, string.Format("ArgumentNullException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, "ArgumentNullException - Error while generating telemetry token. API call timeout.");
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("ArgumentOutOfRangeException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", "ArgumentOutOfRangeException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule, string.Format("ArgumentOutOfRangeException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, "ArgumentOutOfRangeException - Error while generating telemetry token. API call timeout.");
             }
             catch (ObjectDisposedException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("ObjectDisposedException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", "ObjectDisposedException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule, string.Format("ObjectDisposedException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, "ObjectDisposedException - Error while generating telemetry token. API call timeout.");
             }
             catch (InvalidOperationException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("InvalidOperationException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", "InvalidOperationException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule, string.Format("InvalidOperationException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, "InvalidOperationException - Error while generating telemetry token. API call timeout.");
             }
             catch (HttpRequestException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("HttpRequestException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", "HttpRequestException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule, string.Format("HttpRequestException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, "HttpRequestException - Error while generating telemetry token. API call timeout.");
             }
             catch (AggregateException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("AggregateException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", "AggregateException - Error while generating telemetry token. API call timeout.");
+                log.Debug(platinumHelperLogModule, string.Format("AggregateException - {0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, "AggregateException - Error while generating telemetry token. API call timeout.");
             }
             catch (Exception ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("{0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", "Error while generating telemetry token, Exception:" + ex.Message);
+                log.Debug(platinumHelperLogModule, string.Format("{0}, {1}:{2}, {3}:{4},  {5}:{6}", "Error while generating telemetry token", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, "Error while generating telemetry token, Exception:" + ex.Message);
             }
             // Outside the try block: a body that is not a JSON object of strings throws to the
             // caller instead of being logged.
@@ -328,7 +326,6 @@ namespace Fusion.Shared.Standard.TelemetryManager
         {
             bool sendSuccess = false;
             HttpResponseMessage responseMessage = new HttpResponseMessage();
-            string responseContent = string.Empty;
             // Read once and then overwritten below with a JSON fragment. After the replace it no
             // longer holds the bare key.
             string appKey = platinumConfig.GetPlatinumConfig().PlaKey;
@@ -377,8 +374,7 @@ namespace Fusion.Shared.Standard.TelemetryManager
                     // requestAction is resolved relative to this base address. A base without a
                     // trailing slash drops its last path segment.
                     httpClient.BaseAddress = new Uri(directApiUrl);
-                    var timeout = new TimeSpan(0, 0, 3);
-                    httpClient.Timeout = timeout;
+                    httpClient.Timeout = new TimeSpan(0, 0, 3);
                     httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
                     var content = new StringContent(JsonConvert.SerializeObject(requestDetails));
                     content.Headers.ContentType = new MediaTypeHeaderValue("application/json");
@@ -388,62 +384,62 @@ namespace Fusion.Shared.Standard.TelemetryManager
                     responseMessage = httpClient.PostAsync(requestAction, content).Result;
                     if (responseMessage.IsSuccessStatusCode)
                     {
-                        log.Debug(platinumHelperLogModule ?? "", "Event sent to platinum Successfully");
+                        log.Debug(platinumHelperLogModule, "Event sent to platinum Successfully");
                         sendSuccess = true;
                     }
                     else
                     {
-                        log.Debug(platinumHelperLogModule ?? "", "Unable to sent event Sucessfully");
+                        log.Debug(platinumHelperLogModule, "Unable to sent event Sucessfully");
                         sendSuccess = false;
                     }
                 }
             }
             catch (TimeoutException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("TimeoutException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", @"TimeoutException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule, string.Format("TimeoutException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, @"TimeoutException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (ArgumentNullException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("ArgumentNullException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", @"ArgumentNullException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule, string.Format("ArgumentNullException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, @"ArgumentNullException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (ArgumentOutOfRangeException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("ArgumentOutOfRangeException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", @"ArgumentOutOfRangeException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule, string.Format("ArgumentOutOfRangeException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, @"ArgumentOutOfRangeException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (ArgumentException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("ArgumentException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", @"ArgumentException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule, string.Format("ArgumentException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, @"ArgumentException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (ObjectDisposedException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("ObjectDisposedException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", @"ObjectDisposedException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule, string.Format("ObjectDisposedException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, @"ObjectDisposedException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (InvalidOperationException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("InvalidOperationException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", @"InvalidOperationException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule, string.Format("InvalidOperationException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, @"InvalidOperationException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (HttpRequestException ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("HttpRequestException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", @"HttpRequestException - Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule, string.Format("HttpRequestException - {0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, @"HttpRequestException - Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             catch (Exception ex)
             {
-                log.Debug(platinumHelperLogModule ?? "", string.Format("{0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
-                log.Error(platinumHelperLogModule ?? "", @"Error while Sending event to Platinum,
+                log.Debug(platinumHelperLogModule, string.Format("{0}, {1}:{2}, {3}:{4}, {5}:{6}", "Error while Sending event to Platinum", "Exception", ex.Message, "Inner Exception", ex.InnerException, "Stack Trace", ex.StackTrace));
+                log.Error(platinumHelperLogModule, @"Error while Sending event to Platinum,
                     Exception:" + ex.Message);
             }
             return sendSuccess;

@@ -897,7 +897,7 @@ namespace Fusion.Shared.Standard.Utilities
             get
             {
                 // Loaded once. A missing or empty value gives 0.
-                if ((tnTDisplayIndex == null))
+                if (tnTDisplayIndex == null)
                 {
                     string index = GetValuesFromSettings("TnTIndex", windowsStorageUtility.ServicesContainer);
                     if (string.IsNullOrEmpty(index))
