@@ -15,7 +15,7 @@ using Windows.Storage.Streams;
 namespace Fusion.Standard.Utilities
 {
     /// <summary>
-    /// SimulatorDataHelper SimulatorDataHelper
+    /// Reads the simulator XML files of the local folder, each only when its signature verifies.
     /// </summary>
     public class SimulatorDataHelper : ISimulatorDataHelper
     {
@@ -60,7 +60,7 @@ namespace Fusion.Standard.Utilities
         }
         #endregion
 
-        #region Methode
+        #region Methods
         /// <summary>
         /// Get Simulator SysInfo Dictionary.
         /// </summary>

@@ -45,7 +45,7 @@ namespace Fusion.Standard.Utilities
         }
         #endregion
 
-        #region Methode
+        #region Methods
         /// <summary>
         /// Parses <see cref="the XML Software" />PreInstalled.
         /// </summary>

@@ -10,7 +10,7 @@ namespace Fusion.Standard.Utilities
     /// </summary>
     public sealed class WXBizMsgCrypt
     {
-        #region Methode
+        #region Methods
         /// <summary>
         /// To get the Signature
         /// </summary>

@@ -143,7 +143,7 @@ namespace Fusion.Tests
                 + "<action activationType=\"Protocol\" arguments=\"https://example.invalid/\" />"
                 + "</actions></toast>";
 
-            toasts.CreateToast(new ToastInformation { ToastName = "Job5", XmlPayload = payload, ToastGuid = "g-1", ToastExpirationTime = 5, ApplicationId = "app" });
+            toasts.CreateToast(new ToastInformation { ToastName = "Reminder", XmlPayload = payload, ToastGuid = "g-1", ToastExpirationTime = 5, ApplicationId = "app" });
             var shown = ToastNotificationManager.History.GetHistory().Last();
 
             Assert.Equal("g-1", shown.Tag);

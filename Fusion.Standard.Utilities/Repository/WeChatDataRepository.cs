@@ -35,7 +35,7 @@ namespace Fusion.Standard.Utilities.Repository
 
         #endregion
 
-        #region Methode
+        #region Methods
         /// <summary>
         /// Check if weChat service is registered or not for a device with a timeout of 3 seconds.
         /// </summary>
