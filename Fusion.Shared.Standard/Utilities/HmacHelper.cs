@@ -23,7 +23,7 @@ namespace Fusion.Shared.Standard.Utilities
             // Builds the text to sign from the parameters. The receiver must rebuild exactly the
             // same text, so the format, order and separators here are part of the signature
             // contract. A null dictionary throws here, and an empty one signs an empty string.
-            StringBuilder sb1 = new StringBuilder();
+            StringBuilder builder = new StringBuilder();
             // Keys are sorted so the signature does not depend on dictionary order. OrderBy uses
             // the default string comparer, which is culture-sensitive, so both sides must sort the
             // same way.
@@ -32,12 +32,12 @@ namespace Fusion.Shared.Standard.Utilities
                 // Each pair becomes "key=value|". For example, { b: "2", a: "1" } gives
                 // "a=1|b=2|". Keys and values are not escaped, so a '|' or '=' inside a value
                 // becomes part of the signed text.
-                sb1.AppendFormat(Constants.HMAC_HELPER_STRING_APPEND_TEXT, item, keyValuePair[item]);
+                builder.AppendFormat(Constants.HMAC_HELPER_STRING_APPEND_TEXT, item, keyValuePair[item]);
             }
             // Drops the trailing separator, so "a=1|b=2|" becomes "a=1|b=2". TrimEnd removes every
             // trailing '|', including any at the end of the last value.
-            string hash = sb1.ToString().TrimEnd('|');
-            return ComputeHash(secretKey, hash);
+            string message = builder.ToString().TrimEnd('|');
+            return ComputeHash(secretKey, message);
         }
 
         /// <summary>
